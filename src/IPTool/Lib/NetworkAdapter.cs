@@ -97,8 +97,7 @@ namespace IPTool.Lib
             {
                 if (mo["SettingID"].ToString() == SettingID)
                 {
-                    ManagementBaseObject newIP = mo.GetMethodParameters("EnableDHCP");
-                    ManagementBaseObject setIP = mo.InvokeMethod("EnableDHCP", null, null);
+                    mo.InvokeMethod("EnableDHCP", null, null);
                 }
             }
         }
