@@ -47,11 +47,9 @@ namespace IPTool.Lib
             T SData = default(T);
             try
             {
-                XmlSerializer xSer = new XmlSerializer(typeof(T));
                 MemoryStream ms = new MemoryStream(UTF8Encoding.UTF8.GetBytes(xmlString));
                 XmlSerializer deXml = new XmlSerializer(typeof(T));
-                object obj = deXml.Deserialize(ms);
-                SData = (T)obj;
+                SData = (T)deXml.Deserialize(ms);
                 return SData;
             }
             catch
